@@ -59,6 +59,7 @@ namespace QuareTix
         public XML_Creator()
         {
             myFeaturesandSectionID();
+            RadioProfilesFeatureID = myNodeSnameID("Radio Profiles");
             
             //Fixed Section Header
             myOutput[0] = "<?xml version=\"1.0\" encoding=\"UTF-8\" ?> ";
@@ -699,6 +700,21 @@ namespace QuareTix
 
         private void EliminateBlankPhoneNfromUCL()
         {
+            // Each Phone Number embedded node whose Number field is blank is removed whole.
+            List<string> lines = new List<string>(myOutput);
+            int node = -1;
+            for (int i = 0; i < lines.Count; i++)
+            {
+                if (lines[i].StartsWith("<EmbeddedNode"))
+                    node = lines[i].StartsWith("<EmbeddedNode Name=\"Phone Number\"") ? i : -1;
+                else if (node >= 0 && lines[i].StartsWith("<Field Name= \"Number\" >") && lines[i].Split('>')[1].Split('<')[0].Trim() == "")
+                {
+                    lines.RemoveRange(node, lines.IndexOf("</EmbeddedNode>", i) - node + 1);
+                    i = node - 1;
+                    node = -1;
+                }
+            }
+            myOutput = lines.ToArray();
         }
 
         //===============
