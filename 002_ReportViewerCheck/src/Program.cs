@@ -36,8 +36,10 @@ namespace ReportViewerCheck
             try
             {
                 // Constructing a ReportViewer fails when the component is not installed, which
-                // sends control to the catch block.
-                r = new Report();
+                // sends control to the catch block. The delegate keeps that failure inside this
+                // try on Mono, which loads Report's field types when it compiles the method that
+                // creates it.
+                r = ((System.Func<Report>)(() => new Report()))();
 
                 writeFile = new System.IO.StreamWriter(s + "\\Ccct_good.txt");
                 writeFile.WriteLine("HKLMM");
