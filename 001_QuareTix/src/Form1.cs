@@ -144,9 +144,11 @@ namespace QuareTix
         /// <summary>
         /// The IDDB map, one row a MACK field: key, IDDB name, MACK feature, MACK record set,
         /// MACK section, MACK field, MACK embedded record set, PAT record set, PAT field.
+        /// The file ships with the program, so it is read once.
         /// </summary>
         private static string[][] IDDBmap()
         {
+            if (iddbMapRows != null) return iddbMapRows;
             string[] lines = File.ReadAllLines(Path.Combine(exeDir, "IDDB_Map.txt"));
             string[][] rows = new string[0][];
             foreach (string line in lines)
@@ -155,8 +157,9 @@ namespace QuareTix
                 Array.Resize(ref rows, rows.Length + 1);
                 rows[rows.Length - 1] = line.Split('\t');
             }
-            return rows;
+            return iddbMapRows = rows;
         }
+        private static string[][] iddbMapRows = null;
 
         /// <summary>
         /// Answers the value of the PAT field that the IDDB map ties to iddbName, in PAT record
