@@ -177,10 +177,9 @@ namespace QuareTix
                 dmy1 = "159";
                 dmy2 = null;
                 dn = Form1.IDDBtoPatrValue("STRING_PHN_LST_TBL_PATH_PHN_NUM_GUI", ref Form1.buff, ref dmy1, counter.ToString(), ref dmy2, ref dmy1, ref dmy2, false, out dmmy);
-                // A phone text seen before is labelled "Work: ", otherwise "Mobile: ". The check
-                // needs index > 0, and slot 0 stays null, so the first stored name at 0 is found
-                // later too.
-                if (Array.IndexOf(PhPersInfo[1], dmy) > 0)
+                // A phone text seen before is labelled "Work: ", otherwise "Mobile: ". The first
+                // stored name is at slot 0, so any index from 0 counts.
+                if (Array.IndexOf(PhPersInfo[1], dmy) >= 0)
                 {
                     s = "Work: ";
                 }
@@ -191,16 +190,16 @@ namespace QuareTix
                     Array.Resize(ref PhPersInfo[1], PhPersInfo[1].Length + 1);
                 }
                 recDataElem = 0;
-                // Searches the already buffered Contact Name rows for this phone text, bare or
-                // with "Ph " in front. recDataElem counts rows up to the match. Index 0 of a split
-                // row is the key, so only i > 0 counts.
+                // Searches the already buffered Contact Name rows for this phone text, limited as
+                // contact names are, bare or with "Ph " in front. recDataElem counts rows up to
+                // the match. Index 0 of a split row is the key, so only i > 0 counts.
                 foreach(StringBuilder outElem in outUCL[0])
                 {
                     PhPersInfo[2] = outElem.ToString().Split('\t');
-                    i = Array.IndexOf(PhPersInfo[2], dmy); //Contact index
+                    i = Array.IndexOf(PhPersInfo[2], UCL_Contact_Name_Constraint(dmy)); //Contact index
                     if (i < 0)
                     {
-                        i = Array.IndexOf(PhPersInfo[2], "Ph " + dmy);
+                        i = Array.IndexOf(PhPersInfo[2], "Ph " + UCL_Contact_Name_Constraint(dmy));
                         if (i > 0)
                             dmy = "Ph " + dmy;
                     }
@@ -213,7 +212,7 @@ namespace QuareTix
                     // most 2500 rows.
                     if (outUCL[0].Length <= 2500) 
                     {
-                        temp_line = "10133\t" + outUCL[0].Length + "outofTotUCL\tNEW_MACK_FIELD\tCall List Configuration\tUnified Call List\t\tGeneral" + "\tContact Name\tPh " + dmy + "\t"; 
+                        temp_line = "10133\t" + outUCL[0].Length + "outofTotUCL\tNEW_MACK_FIELD\tCall List Configuration\tUnified Call List\t\tGeneral" + "\tContact Name\tPh " + UCL_Contact_Name_Constraint(dmy) + "\t"; 
                         if (!dmy.Contains("Default")) Buffer(outUCL,temp_line);
                         // A blank number (" ") is skipped and reported when valueValidationMode is
                         // on. Otherwise it is written like any other.

@@ -1,3 +1,4 @@
+using System;
 using System.Data;
 using System.IO;
 using System.Linq;
@@ -7,15 +8,36 @@ using Xunit;
 
 public class ConversionTests
 {
-    /// <summary>Converts the README's example in a folder of its own, as the Convert button does.</summary>
-    static XDocument ConvertExample(bool validation, bool deleteLogs, out string folder)
+    /// <summary>
+    /// Converts the README's example, or the given export lines, in a folder of its own, as the
+    /// Convert button does.
+    /// </summary>
+    static XDocument ConvertExample(bool validation, bool deleteLogs, out string folder, string[] lines = null)
     {
         folder = TestFiles.NewFolder();
         string export = Path.Combine(folder, "PAT_Example.csv");
-        File.Copy(TestFiles.Repo("001_QuareTix/Example/PAT_Example.csv"), export);
+        File.WriteAllLines(export, lines ?? Example());
         string output = Form1.ConvertExport(export, "", validation, deleteLogs);
         Assert.Equal(Path.Combine(folder, "MACK_XML_CP"), output.Replace('\\', '/'));
         return XDocument.Load(Directory.GetFiles(Path.Combine(folder, "MACK_XML_CP"), "PAT_Example*.xml").Single());
+    }
+
+    static string[] Example()
+    {
+        return File.ReadAllLines(TestFiles.Repo("001_QuareTix/Example/PAT_Example.csv"));
+    }
+
+    /// <summary>The lines with the added ones put after the last line that starts with after.</summary>
+    static string[] Insert(string[] lines, string after, params string[] added)
+    {
+        int at = Array.FindLastIndex(lines, line => line.StartsWith(after)) + 1;
+        return lines.Take(at).Concat(added).Concat(lines.Skip(at)).ToArray();
+    }
+
+    /// <summary>One PAT export line: record set, record number, section, field and value.</summary>
+    static string Pat(string recordSet, int record, string section, string field, string value)
+    {
+        return recordSet + "\"" + record + "\"" + section + "\"\"\"\"" + field + "\"\"" + value + "\"";
     }
 
     static string[] Values(XContainer xml, string field)
@@ -87,5 +109,27 @@ public class ConversionTests
         Assert.Equal(new[] { "5559876", "5551234" }, Values(ucl, "Number"));
         Assert.Equal(new[] { "1-(1-101-Group)", "<Unassigned>", "2-(1-101-Group)", "<Unassigned>" }, Values(Recset(xml, "Astro Call Hot List"), "Call ID"));
         Assert.DoesNotContain("1-(Mobile:  )", Values(Recset(xml, "Phone Hot List"), "Call ID"));
+    }
+
+    [Fact]
+    public void RepeatedAndPunctuatedPhoneTextsJoinTheirContacts()
+    {
+        string[] lines = Insert(Example(), "MDC Call List\"1\"Members", Pat("MDC Call List", 1, "Members", "Member Text", "O'Hara"),
+            Pat("MDC Call List", 1, "Members", "Member ID", "4321"));
+        lines = Insert(lines, "Phone List", Pat("Phone List", 4, "General", "Phone Text", "Home Office"), Pat("Phone List", 4, "General", "Phone Number", "5550000"),
+            Pat("Phone List", 5, "General", "Phone Text", "O'Hara"), Pat("Phone List", 5, "General", "Phone Number", "5554444"),
+            Pat("Phone List", 6, "General", "Phone Text", "Front-Desk"), Pat("Phone List", 6, "General", "Phone Number", "5557777"));
+        string folder;
+        XDocument xml = ConvertExample(false, false, out folder, lines);
+
+        XElement ucl = Recset(xml, "Unified Call List");
+        string[] contacts = Values(ucl, "Contact Name");
+        Assert.Equal(1, contacts.Count(name => name.Contains("Hara")));
+        Assert.Contains("OHara", contacts);
+        Assert.Contains("Ph FrontDesk", contacts);
+        Assert.Contains("Ph FrontDesk", Values(Recset(xml, "Phone Hot List"), "Contact"));
+        XElement homeOffice = ucl.Elements("Node").Single(node => Values(node, "Contact Name").SequenceEqual(new[] { "Ph Home Office" }));
+        Assert.Equal(new[] { "Mobile", "Work" }, Values(homeOffice, "Category"));
+        Assert.Equal(new[] { "5551234", "5550000" }, Values(homeOffice, "Number"));
     }
 }
