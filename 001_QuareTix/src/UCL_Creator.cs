@@ -363,10 +363,10 @@ namespace QuareTix
 
         /// <summary>
         /// Returns the hot list name (myUCLdata[4]) of the first row whose call list index
-        /// (myUCLdata[5]) equals callListNumber and whose personality type matches. As a side
-        /// effect it refills callListIndexes with the row numbers of all such rows, which
-        /// HotListFields then walks. "ASTRO 25" and "II" are mapped to the type names used in
-        /// myUCLdata[1].
+        /// (myUCLdata[5]) equals callListNumber and whose personality type matches, or null when
+        /// no row does. As a side effect it refills callListIndexes with the row numbers of all
+        /// such rows, which HotListFields then walks. "ASTRO 25" and "II" are mapped to the type
+        /// names used in myUCLdata[1].
         /// </summary>
         private string HotListName(string type, string callListNumber) //returns the hot list name from index callListNumber
         {
@@ -394,9 +394,10 @@ namespace QuareTix
                 // its type matches. The search goes on until a match is found or the array ends.
                 rec = Array.IndexOf(myUCLdata[5], callListNumber, start);
                 if (rec != -1) start = rec;
-                if (myUCLdata[1][rec] != type) rec = -1;
+                if (rec != -1 && myUCLdata[1][rec] != type) rec = -1;
                 start++;
             } while (rec == -1 && rec < myUCLdata[5].Length - 1 && start <= myUCLdata[5].Length - 1);
+            if (rec == -1) return null; //no row of this type has the call list number, e.g. "None"
             retVal = myUCLdata[4][rec];
 
             // Collects every further matching row into callListIndexes. rec == -2 means "no match

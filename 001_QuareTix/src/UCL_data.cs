@@ -361,9 +361,8 @@ namespace QuareTix
                 {
                     call_ID = -1;
                     l = 0;
-                    // Rows copied by DupRec end in " , n". Unsuffixed numbers are at most two
-                    // characters long.
-                    if (c.Length > 2)
+                    // Rows copied by DupRec end in " , n".
+                    if (c.Contains(" , "))
                         power = Convert.ToInt16(c.Substring(c.LastIndexOf(" , ") + 3));
                     myMerge_1 = myMerge[1][k];
                     // Call list types are mapped to the personality protocol names, e.g.
@@ -384,9 +383,8 @@ namespace QuareTix
                     mycallList = c;
                     if (power != 0)
                     {
-                        // A suffixed row is matched by its first character only, so call list
-                        // numbers here are one digit.
-                        mycallList = c.Substring(0, 1);
+                        // A suffixed row is matched by the call list number before " , ".
+                        mycallList = c.Substring(0, c.LastIndexOf(" , "));
                     }
                     // Finds the (power+1)th personality of this type using this call list. For "2
                     // , 1" that is the second personality using list 2.
@@ -435,8 +433,9 @@ namespace QuareTix
             int m;
             foreach (string c in dupCall)
             {
-                // Call list numbers must parse as Int16. "None" or an empty slot will throw here.
-                m = Convert.ToInt16(c);
+                // Call list numbers must parse as Int16; "None", a personality without a call
+                // list, counts as number 0, which no call list has.
+                m = c == "None" ? 0 : Convert.ToInt16(c);
                 if (Convert.ToInt16(m) < ID.Length)
                 {
                     if (ID[m] != sysInfo[i] && ID[m] != null)

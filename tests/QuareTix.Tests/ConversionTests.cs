@@ -132,4 +132,39 @@ public class ConversionTests
         Assert.Equal(new[] { "Mobile", "Work" }, Values(homeOffice, "Category"));
         Assert.Equal(new[] { "5551234", "5550000" }, Values(homeOffice, "Number"));
     }
+
+    [Fact]
+    public void CallListWithATwoDigitNumberSharedOnTwoSystemsGetsItsCopy()
+    {
+        string[] lists = Enumerable.Range(2, 9).SelectMany(list => new[] {
+            Pat("MDC Call List", list, "General", "List Name", "Talk " + list),
+            Pat("MDC Call List", list, "Members", "Member Text", list == 10 ? "Hotel" : "Member " + list),
+            Pat("MDC Call List", list, "Members", "Member ID", "43" + list) }).ToArray();
+        string[] personalities = new[] { 5, 6 }.SelectMany(record => new[] {
+            Pat("Conventional Personality", record, "General", "Personality Name", "Ten " + record),
+            Pat("Conventional Personality", record, "General", "Rx Voice/Signal Type", "Analog"),
+            Pat("Conventional Personality", record, "General", "Signaling Type", "MDC"),
+            Pat("Conventional Personality", record, "General", "System Number", (record - 4).ToString()),
+            Pat("Conventional Personality", record, "General", "MDC Call ID List", "10"),
+            Pat("Conventional Personality", record, "General", "DOS Coast Time", "1.00") }).ToArray();
+        string folder;
+        XDocument xml = ConvertExample(false, false, out folder,
+            Insert(Insert(Example(), "MDC Call List", lists), "Conventional Personality", personalities));
+
+        Assert.Equal(new[] { "MDC Units", "Talk 10", "Talk 10-D-1" }, Values(Recset(xml, "MDC Call Hot List"), "Hot List Alias"));
+        Assert.Equal(2, Values(Recset(xml, "Unified Call List"), "Primary ID").Count(id => id == "4310"));
+    }
+
+    [Fact]
+    public void PersonalityWithoutACallListGetsNoHotList()
+    {
+        string folder;
+        XDocument xml = ConvertExample(false, false, out folder, Insert(Example(), "Trunking Personality",
+            Pat("Trunking Personality", 3, "General", "Personality Name", "A25 Idle"), Pat("Trunking Personality", 3, "General", "Protocol Type", "ASTRO 25"),
+            Pat("Trunking Personality", 3, "General", "System & ID", "1"), Pat("Trunking Personality", 3, "General", "Call ID List", "None")));
+
+        XElement trunking = Recset(xml, "Trunking Personality");
+        Assert.Contains("A25 Idle", Values(trunking, "Personality Name"));
+        Assert.Equal(new[] { "Trunked Group", "Type II Group" }, Values(trunking, "Trunking Call Hot List"));
+    }
 }
