@@ -1230,12 +1230,12 @@ namespace QuareTix
                                 // Contact Name (10133) and ASTRO Call Type (9577) rows never set a
                                 // tag to be matched, so the row after them at the same position is
                                 // written unchecked.
-                                if (!innerElem.ToString().Contains("10133") && !innerElem.ToString().Contains("9577")) valueChkInfo[count] = innerElem.ToString().Split('+')[2];
+                                if (!innerElem.ToString().Contains("10133") && !innerElem.ToString().Contains("9577")) valueChkInfo[count] = innerElem.ToString().Split('+').Last();
                                 // Remove cuts from the first "++" to the end, so the tag never
                                 // reaches the output file.
                                 localOutput.Write(innerElem.Remove(innerElem.ToString().IndexOf("++"), innerElem.Length - innerElem.ToString().IndexOf("++")));
                             }
-                            else if (valueChkInfo[count] == innerElem.ToString().Split('+')[2])
+                            else if (valueChkInfo[count] == innerElem.ToString().Split('+').Last())
                             {
                                 localOutput.Write(innerElem.Remove(innerElem.ToString().IndexOf("++"), innerElem.Length - innerElem.ToString().IndexOf("++")));
                                 valueChkInfo[count] = null;
@@ -1263,7 +1263,7 @@ namespace QuareTix
 
         /// <summary>
         /// Comparison for Array.Sort: rows are ordered by the number between the first tab and
-        /// "out", then by the number after the second '+' (the "++n" tag PrintBuffer appends). A
+        /// "out", then by the number after the last '+' (the "++n" tag PrintBuffer appends). A
         /// row with no tab, such as the category key in slot 0, is ordered by length only. For
         /// example, "7600\t3outofTotUCL...++1" sorts before "7600\t3outofTotUCL...++4", which sorts
         /// before "7600\t5outofTotUCL...++0".
@@ -1282,8 +1282,8 @@ namespace QuareTix
             else if (Convert.ToInt16((row1.ToString().Substring(row1.ToString().IndexOf("\t") + 1, row1.ToString().IndexOf("out") - row1.ToString().IndexOf("\t") - 1))) <
                     Convert.ToInt16((row2.ToString().Substring(row2.ToString().IndexOf("\t") + 1, row2.ToString().IndexOf("out") - row1.ToString().IndexOf("\t") - 1))))
                 return -1; //row1 has a lower value use index followed by +
-            else if (Convert.ToInt16(row1.ToString().Split('+')[2]) < Convert.ToInt16(row2.ToString().Split('+')[2])) return -1;
-            else if (Convert.ToInt16(row1.ToString().Split('+')[2]) > Convert.ToInt16(row2.ToString().Split('+')[2])) return 1;
+            else if (Convert.ToInt16(row1.ToString().Split('+').Last()) < Convert.ToInt16(row2.ToString().Split('+').Last())) return -1;
+            else if (Convert.ToInt16(row1.ToString().Split('+').Last()) > Convert.ToInt16(row2.ToString().Split('+').Last())) return 1;
             return 0;
         }//GroupRec()
     }//class UCL_Creator

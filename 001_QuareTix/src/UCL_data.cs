@@ -242,6 +242,7 @@ namespace QuareTix
                     myResult += list;
                 }
            }
+            if (myResult == null && myString.Length > 0) myResult = "0"; //only zeros
             return myResult;
        }
        /****************Concatnate  mainInfo and PersInfo***************/

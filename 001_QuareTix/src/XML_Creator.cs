@@ -1106,6 +1106,7 @@ namespace QuareTix
                 myOutput[location + 1] = radioProfileSelectorline;
 
             }
+            myDef_Radio_Preofiles.Close();
 
             // The loop shifts everything from index 3 up by one to open slot 3 for the header.
             location = 4;
