@@ -1,5 +1,5 @@
 // Stand-in for the report viewer component (Microsoft.Reporting.WinForms), which no package
-// registry serves. It holds only what 002_ReportViewerCheck calls: the constructor. Whether it
+// registry serves. It holds only what ReportViewerCheck calls: the constructor. Whether it
 // can be created is all that program checks.
 namespace Microsoft.Reporting.WinForms
 {

@@ -24,7 +24,7 @@ public class ConversionTests
 
     static string[] Example()
     {
-        return File.ReadAllLines(TestFiles.Repo("001_QuareTix/Example/PAT_Example.csv"));
+        return File.ReadAllLines(TestFiles.Repo("QuareTix/Example/PAT_Example.csv"));
     }
 
     /// <summary>The lines with the added ones put after the last line that starts with after.</summary>
