@@ -88,10 +88,7 @@ namespace QuareTix
                 myEmbSectionID = null;
                 myEmbRecsetID = null;
 
-                string[] filds = null;
-                string delim = "\t";      // delimiter (tab)
-                char[] delimArr = delim.ToCharArray();
-                filds = myLine.Split(delimArr[0]);
+                string[] filds = myLine.Split('\t');
 
                 if (filds[filds.Length-1].Length == 0) return false;
 
@@ -141,33 +138,31 @@ namespace QuareTix
             if (newLine != null)
             {
                 //Fill the fields from newline
-                string delim = "\t";      // delimiter (tab)
-                char[] delimArr = delim.ToCharArray();
-                filds = newLine.Split(delimArr[0]);
+                filds = newLine.Split('\t');
                 // Exception: Controls Switches
                 if (newLine.Contains("Controls\tSwitches"))
                 {
                     // This line carries one extra "Controls" field and a split "Switches" field.
                     // Dropping and re-padding them lets the from-the-end indexes below land on the
                     // same columns as other lines.
-                    filds = newLine.Replace("Controls\t", "").Replace("Switches\t", "Switches\t\t").Replace(" Switches\t", " Switches").Split(delimArr[0]);
+                    filds = newLine.Replace("Controls\t", "").Replace("Switches\t", "Switches\t\t").Replace(" Switches\t", " Switches").Split('\t');
                 }
                 //
                 //Compute Section Name
                 mySectionName = filds[filds.Length - 4].Replace(" ", "") + "SecID";
                 //Compute Node Name
 
-                for (int aaa =6; aaa < 10; aaa++)
+                for (int fromEnd =6; fromEnd < 10; fromEnd++)
                 {
-                    if (filds[filds.Length - aaa].Length > 1)
+                    if (filds[filds.Length - fromEnd].Length > 1)
                     {
-                        myNodeSName = filds[filds.Length - aaa].Replace(" ", "");
+                        myNodeSName = filds[filds.Length - fromEnd].Replace(" ", "");
                         // The section key is built as node name + section name + "SecID". The
                         // Substring calls further down rely on that order to split the two apart
                         // again.
                         mySectionName = myNodeSName + mySectionName;
                         myNodeSName = myNodeSName + "FeatureID";
-                        aaa = 11;
+                        fromEnd = 11;
                     }
                 }
 
@@ -476,7 +471,6 @@ namespace QuareTix
             int pos2 = 0;
             int posPos = 0; //location
             int tempPos = -1;
-            int tempPos1 = -1;      // A-end position for delete
 
             foreach (string item in myArray)
             {
@@ -615,11 +609,8 @@ namespace QuareTix
         /// </summary>
         private void EliminateDuppedUCLCallIds()
         {
-            int position = 0;
             int j = 0;
             int[] myDeletePosition = null;
-            int[] finalDeletePosition = null;
-            bool firstInRecord = false;
             bool flag = false;
             string[] callIDsRecord = new string[5];
             string[] UpdateNeeded = null;
@@ -692,7 +683,6 @@ namespace QuareTix
                     callIDsRecord = new string[5];
                     UpdateNeeded = null;
                 }
-                position++;
             }
         }
 
@@ -720,19 +710,9 @@ namespace QuareTix
         //===============
         private int CreateEmbRec(ref string[] myArray, string recset_name, int position, string EmbRecsetName, string EmbRecsetID, string EmbSectionID)
         {
-            string NodeSname = null;
             Resize(ref myArray);
             Resize(ref myArray);
 
-            //Compute NodeSname
-            foreach (string item in myIDs)
-            {
-                if (item.Contains(recset_name))
-                {
-                    NodeSname = item.Substring(item.IndexOf("=") + 1).Trim();
-                }
-            }
-            
             if (position > 2)
             {
                 PrepareForRecord(ref myArray, position + 1);
@@ -797,8 +777,6 @@ namespace QuareTix
         /// </summary>
         private void CreateRecord(ref string[] myArray, int position, string Name, string Value)
         {
-            int[] data_lengths = new int[2];
-
             if (position > 2)
             {
                 for (int i = myArray.Length - 1; i > position; i--)
@@ -873,24 +851,12 @@ namespace QuareTix
         /// </summary>
         private void MakeNewNodeS(string name, string ID, int location)
         {
-            string NodeSname = null; // The String value of the attribute NodeSName
             // This test is true for any ID, so only location decides the branch.
             if (location < 2 && (ID != null || ID != ""))
             {
                 location = myOutput.Length - 2;
                 myNewNodesLocation = myOutput.Length - 2;
             }
-
-            // compute NodeSname
-            foreach (string item in myIDs)
-            {
-                if (item.Contains(name))
-                {
-                    NodeSname = item.Substring(item.IndexOf("=") + 1).Trim();
-                }
-            }
-            if (NodeSname == null) NodeSname = "X";
-            // End
             if (location > 2)
             {
 
@@ -1126,7 +1092,6 @@ namespace QuareTix
                     Form1.logDirectoryCreated = false;
                   }
             Print(myOutput.Length, null);
-            myOutput = null;
             myOutput = new string[5];
         }
 
@@ -1142,7 +1107,7 @@ namespace QuareTix
             bool notInNode = true;
             bool notInSection = true;
             bool flag = false; //Indicates an embedded section
-            int dummy = -1;
+            int foundIndex = -1;
             int oldOutputLength = 0;
             int oldRecord = 0;
             int dummy1 = 30;
@@ -1173,12 +1138,9 @@ namespace QuareTix
 
                 myLine = myMACK_DataDictionary_CP.ReadLine();
 
-                string delim = "\t";      // delimiter (tab)
-                char[] delimArr = delim.ToCharArray();
-
                 if (myLine != null)
                 {
-                    filds = myLine.Split(delimArr[0]);
+                    filds = myLine.Split('\t');
 
                     // Default, Not Found and "Does not exist" lines are skipped. Radio profile
                     // selector values are collected instead of written, and each selector array
@@ -1203,7 +1165,7 @@ namespace QuareTix
                             myLine = myMACK_DataDictionary_CP.ReadLine();
                             if (myLine != null)
                             {
-                                filds = myLine.Split(delimArr[0]);
+                                filds = myLine.Split('\t');
                                 if (filds[filds.Length - 3] == "Radio Profile Selection_C")
                                 {
                                        radioProfileSelector_C[radioProfileSelector_C.Length - 1] = filds[filds.Length - 2];
@@ -1256,14 +1218,14 @@ namespace QuareTix
                         else
                             oldRecord = 1;
 
-                        if (myInputNodeS != null) dummy = Array.IndexOf(myInputNodeS, myNodesID);
+                        if (myInputNodeS != null) foundIndex = Array.IndexOf(myInputNodeS, myNodesID);
 
-                        if (dummy < 0 || (myNodesID == null))
+                        if (foundIndex < 0 || (myNodesID == null))
                             notInNodeS = true;
                         else
                             notInNodeS = false;
 
-                        dummy = -1;
+                        foundIndex = -1;
 
                         if (flag == true && oldEmbRecset == newEmbRecset && myCurrentRecord == currentRecordInput)
                         {
@@ -1272,23 +1234,23 @@ namespace QuareTix
                         else
                         {
                             recordName = myNodesID + myNodeSName + " - " + myCurrentRecord;
-                            if (myInputNode != null) dummy = Array.IndexOf(myInputNode, recordName);
-                            if (dummy >= 0)
+                            if (myInputNode != null) foundIndex = Array.IndexOf(myInputNode, recordName);
+                            if (foundIndex >= 0)
                             {
                                 notInNode = false;
                             }
                         }
 
-                        dummy = -1;
+                        foundIndex = -1;
 
                         if (myInputSection != null)
 
                             if (flag == true)
-                                dummy = Array.IndexOf(myInputSection, myNodeSName + mySectionName + " - " + myCurrentRecord);
+                                foundIndex = Array.IndexOf(myInputSection, myNodeSName + mySectionName + " - " + myCurrentRecord);
                             else
-                                dummy = Array.IndexOf(myInputSection, myNodeSName + " - " + myCurrentRecord + mySectionName);
+                                foundIndex = Array.IndexOf(myInputSection, myNodeSName + " - " + myCurrentRecord + mySectionName);
 
-                        if (dummy >= 0)
+                        if (foundIndex >= 0)
                             notInSection = false;
 
                         if (notInSection == false && (myCurrentRecord == currentRecordInput))
@@ -1461,7 +1423,7 @@ namespace QuareTix
                     }
                 }
                     typeOfUCL = mySectionName;
-                    dummy = -1;
+                    foundIndex = -1;
                     myOldNodeSName = myNodeSName;
                     notInNodeS = true;
                     notInNode = true;
@@ -1489,7 +1451,6 @@ namespace QuareTix
                     filds[2] += filds[1].Substring(filds[1].IndexOf('<'));
                     filds[1] = filds[1].Substring(0, filds[1].IndexOf('<'));
                     double temp = Convert.ToDouble(filds[1]);
-                    int tempI = (int)temp;
                     filds[1] = temp.ToString();
                     myOutput[i - 1] = filds[0].Trim() + ">" + filds[1] + filds[2] + ">";
                 }
@@ -1558,7 +1519,7 @@ namespace QuareTix
         /// </summary>
         private string StepValue(string value, int step, int min_value, int max_value)
         {
-            bool xmxj = false;
+            bool foundAbove = false;
             bool lastOne = false;
             double stringInDouble;
             int intValue;
@@ -1577,14 +1538,14 @@ namespace QuareTix
             {
                 if (i > intValue)
                 {
-                    xmxj = true;
+                    foundAbove = true;
                     intValue2 = i;
                     intValue1 = i - step;
                     break;
                 }
                 if (i == max_value) lastOne = true;
             }
-            if (xmxj)
+            if (foundAbove)
             {
                 if ((intValue - intValue1) > (intValue2 - intValue))
                     return intValue2.ToString();
@@ -1694,15 +1655,12 @@ namespace QuareTix
             string[] tempEmbUCL_Buffer3 = { null };
             int multiRecordPosition = 0;
             int positionALL = 0;
-            int positionTemp = 0;
             string[] startInALine = { null };
             string[] tempStartInALine = { null };
             bool EmbedF = false;
             bool EmbedFB = false;
-            bool notStart = true;
             foreach (string item in myOutput)
             {
-                positionTemp++;
                 if (item.Contains("<Section Name="))
                 {
                     eachNodeS = item.Split('"')[3];
@@ -1906,23 +1864,16 @@ namespace QuareTix
             string[] splitters;
             string[] subDirectorySplitters;
 
-            string loco = location;
-            string deli = @"+";
-            char[] delimArr = deli.ToCharArray();
-            splitters = loco.Split(delimArr[0]);
+            splitters = location.Split('+');
             subDirectorySplitters = null;
             if (splitters[0].Length > 1)
             {
                 myOutputLocation = splitters[0];
-                deli = @"\";
-                delimArr = deli.ToCharArray();
-                subDirectorySplitters = (splitters[splitters.Length - 1]).Split(delimArr[0]);
+                subDirectorySplitters = (splitters[splitters.Length - 1]).Split('\\');
             }
             else
             {
-                deli = @"\";
-                delimArr = deli.ToCharArray();
-                subDirectorySplitters = (splitters[splitters.Length - 1]).Split(delimArr[0]);
+                subDirectorySplitters = (splitters[splitters.Length - 1]).Split('\\');
                 myOutputLocation = null;
                 foreach (string s in subDirectorySplitters)
                 {
