@@ -56,9 +56,8 @@ namespace QuareTix
         public UCL_Creator(string[][] myUCLData, StreamWriter Output)
         {
             int i;
-            for (i = 0; i < 8; i++)
+            for (i = 0; i < myUCLdata.Length; i++)
             {
-                myUCLdata[i] = new string[myUCLData[i].Length];
                 myUCLdata[i] = myUCLData[i];
             }
             for (i = 0; i < outUCL.Length; i++)
@@ -158,7 +157,7 @@ namespace QuareTix
             }
             if (!skipHotList) CreateHotList();
 
-            string dmy = null, s = null, dn = null;
+            string phoneText = null, category = null, phoneNumber = null;
             int recDataElem = 0, counter = 1, c = 0; 
             string[][] PhPersInfo = new string[3][];
             PhPersInfo[0] = new string[1];
@@ -168,25 +167,25 @@ namespace QuareTix
             // Phone entries are read for records 1, 2, ... until the phone text lookup returns
             // "Default". The "Default" entry itself is not written, because of the
             // Contains("Default") checks below.
-            while (dmy != "Default")
+            while (phoneText != "Default")
             {
                 dmy1 = "159";
                 dmy2 = null;
-                s = "Mobile: ";
-                dmy = Form1.IDDBtoPatrValue("NEW_MACK_FIELD_PHONE_TEXT", ref Form1.buff, ref dmy1, counter.ToString(), ref dmy2, ref dmy1, ref dmy2, false, out dmmy);
+                category = "Mobile: ";
+                phoneText = Form1.IDDBtoPatrValue("NEW_MACK_FIELD_PHONE_TEXT", ref Form1.buff, ref dmy1, counter.ToString(), ref dmy2, ref dmy1, ref dmy2, false, out dmmy);
                 dmy1 = "159";
                 dmy2 = null;
-                dn = Form1.IDDBtoPatrValue("STRING_PHN_LST_TBL_PATH_PHN_NUM_GUI", ref Form1.buff, ref dmy1, counter.ToString(), ref dmy2, ref dmy1, ref dmy2, false, out dmmy);
+                phoneNumber = Form1.IDDBtoPatrValue("STRING_PHN_LST_TBL_PATH_PHN_NUM_GUI", ref Form1.buff, ref dmy1, counter.ToString(), ref dmy2, ref dmy1, ref dmy2, false, out dmmy);
                 // A phone text seen before is labelled "Work: ", otherwise "Mobile: ". The first
                 // stored name is at slot 0, so any index from 0 counts.
-                if (Array.IndexOf(PhPersInfo[1], dmy) >= 0)
+                if (Array.IndexOf(PhPersInfo[1], phoneText) >= 0)
                 {
-                    s = "Work: ";
+                    category = "Work: ";
                 }
                 else
                 {
-                    PhPersInfo[1][PhPersInfo[1].Length - 1] = dmy;
-                    s = "Mobile: ";
+                    PhPersInfo[1][PhPersInfo[1].Length - 1] = phoneText;
+                    category = "Mobile: ";
                     Array.Resize(ref PhPersInfo[1], PhPersInfo[1].Length + 1);
                 }
                 recDataElem = 0;
@@ -196,12 +195,12 @@ namespace QuareTix
                 foreach(StringBuilder outElem in outUCL[0])
                 {
                     PhPersInfo[2] = outElem.ToString().Split('\t');
-                    i = Array.IndexOf(PhPersInfo[2], UCL_Contact_Name_Constraint(dmy)); //Contact index
+                    i = Array.IndexOf(PhPersInfo[2], UCL_Contact_Name_Constraint(phoneText)); //Contact index
                     if (i < 0)
                     {
-                        i = Array.IndexOf(PhPersInfo[2], "Ph " + UCL_Contact_Name_Constraint(dmy));
+                        i = Array.IndexOf(PhPersInfo[2], "Ph " + UCL_Contact_Name_Constraint(phoneText));
                         if (i > 0)
-                            dmy = "Ph " + dmy;
+                            phoneText = "Ph " + phoneText;
                     }
                     if (i > 0) break; 
                     recDataElem++;
@@ -212,31 +211,31 @@ namespace QuareTix
                     // most 2500 rows.
                     if (outUCL[0].Length <= 2500) 
                     {
-                        temp_line = "10133\t" + outUCL[0].Length + "outofTotUCL\tNEW_MACK_FIELD\tCall List Configuration\tUnified Call List\t\tGeneral" + "\tContact Name\tPh " + UCL_Contact_Name_Constraint(dmy) + "\t"; 
-                        if (!dmy.Contains("Default")) Buffer(outUCL,temp_line);
+                        temp_line = "10133\t" + outUCL[0].Length + "outofTotUCL\tNEW_MACK_FIELD\tCall List Configuration\tUnified Call List\t\tGeneral" + "\tContact Name\tPh " + UCL_Contact_Name_Constraint(phoneText) + "\t"; 
+                        if (!phoneText.Contains("Default")) Buffer(outUCL,temp_line);
                         // A blank number (" ") is skipped and reported when valueValidationMode is
                         // on. Otherwise it is written like any other.
-                        if (dn != " " || !Form1.valueValidationMode)
+                        if (phoneNumber != " " || !Form1.valueValidationMode)
                         {
-                            c = Array.IndexOf(ctPh[0], dmy);
+                            c = Array.IndexOf(ctPh[0], phoneText);
 
-                            temp_line = "8573\t" + (outUCL[0].Length - 1) + "outofTotUCL\tSTRING_PHN_LST_TBL_PATH_PHN_NUM_GUI\tCall List Configuration\tUnified Call List\t\tPhone Number\tNumber\t" + dn + "\tPhone Number";
-                            if (!dmy.Contains("Default")) Buffer(outUCL, temp_line);
+                            temp_line = "8573\t" + (outUCL[0].Length - 1) + "outofTotUCL\tSTRING_PHN_LST_TBL_PATH_PHN_NUM_GUI\tCall List Configuration\tUnified Call List\t\tPhone Number\tNumber\t" + phoneNumber + "\tPhone Number";
+                            if (!phoneText.Contains("Default")) Buffer(outUCL, temp_line);
 
-                            // s.Substring(0, s.Length - 2) removes the trailing ": ", giving
-                            // "Mobile" or "Work".
-                            temp_line = "11451\t" + recDataElem + "outofTotUCL\tNEW_MACK_FIELD\tCall List Configuration\tUnified Call List\t\tPhone Number\tCategory\t" + s.Substring(0, s.Length - 2) + "\tPhone Number";
-                            if (!dmy.Contains("Default")) Buffer(outUCL, temp_line);
+                            // category.Substring(0, category.Length - 2) removes the trailing
+                            // ": ", giving "Mobile" or "Work".
+                            temp_line = "11451\t" + recDataElem + "outofTotUCL\tNEW_MACK_FIELD\tCall List Configuration\tUnified Call List\t\tPhone Number\tCategory\t" + category.Substring(0, category.Length - 2) + "\tPhone Number";
+                            if (!phoneText.Contains("Default")) Buffer(outUCL, temp_line);
 
-                            temp_line = "PHNHL_CA\t1outofTotUCL\tNEW_MACK_FIELD\tCall List Configuration\tPhone Hot List\t\tPhone Hot List\tContact\tPh " + UCL_Contact_Name_Constraint(dmy) + "\tPhone Hot List";
-                            if (!dmy.Contains("Default")) Buffer(outHotList,temp_line);
+                            temp_line = "PHNHL_CA\t1outofTotUCL\tNEW_MACK_FIELD\tCall List Configuration\tPhone Hot List\t\tPhone Hot List\tContact\tPh " + UCL_Contact_Name_Constraint(phoneText) + "\tPhone Hot List";
+                            if (!phoneText.Contains("Default")) Buffer(outHotList,temp_line);
 
                             // ctPh counts how often each phone contact gets a hot list Call ID. A
                             // new name starts at 1. A repeat increments its counter, and the new
                             // count prefixes the Call ID, as in "2-(Work: 555)".
                             if (c < 0)
                             {
-                                ctPh[0][ctPh[0].Length - 1] = dmy;
+                                ctPh[0][ctPh[0].Length - 1] = phoneText;
                                 ctPh[1][ctPh[1].Length - 1] = (Convert.ToInt16(ctPh[1][ctPh[0].Length - 1]) + 1).ToString();
                                 c = 1;
                                 Array.Resize(ref ctPh[0], ctPh[0].Length + 1);
@@ -248,15 +247,15 @@ namespace QuareTix
                                 c = Convert.ToInt16(ctPh[1][c]);
                             }
 
-                            temp_line = "PHNHL_CI\t1outofTotUCL\tNEW_MACK_FIELD\tCall List Configuration\tPhone Hot List\t\tPhone Hot List\tCall ID\t" + c + "-(" + s + dn + ")" + "\tPhone Hot List";
-                            if (!dmy.Contains("Default")) Buffer(outHotList,temp_line);
+                            temp_line = "PHNHL_CI\t1outofTotUCL\tNEW_MACK_FIELD\tCall List Configuration\tPhone Hot List\t\tPhone Hot List\tCall ID\t" + c + "-(" + category + phoneNumber + ")" + "\tPhone Hot List";
+                            if (!phoneText.Contains("Default")) Buffer(outHotList,temp_line);
                         }
                         else
                         {
                             DisplayValReport.AddNewRow("8573", counter.ToString(), "Unified Call List Phone Number List Number", "Not Imported", "Radio Configuration", null, " ",
-                                "Phone List", "Number", dn + "(\" blank \")", null, DisplayValReport.ValidReport, Form1.CPname);
+                                "Phone List", "Number", phoneNumber + "(\" blank \")", null, DisplayValReport.ValidReport, Form1.CPname);
                             DisplayValReport.AddNewRow("8573", counter.ToString(), "Phone Hot List Contact + Call ID", "Not Imported", "Radio Configuration", null, " ",
-                                "Phone List", "Number", dn + "(\" blank \")", null, DisplayValReport.ValidReport, Form1.CPname);
+                                "Phone List", "Number", phoneNumber + "(\" blank \")", null, DisplayValReport.ValidReport, Form1.CPname);
                         }
                     }
                 }
@@ -272,17 +271,17 @@ namespace QuareTix
                         {
                             if (PhPersInfo[0][recDataElem] != "1")
                             {
-                                temp_line = "11451\t" + recDataElem + "outofTotUCL\tNEW_MACK_FIELD\tCall List Configuration\tUnified Call List\t\tPhone Number\tCategory\t" + s.Substring(0, s.Length - 2) + "\tPhone Number";
+                                temp_line = "11451\t" + recDataElem + "outofTotUCL\tNEW_MACK_FIELD\tCall List Configuration\tUnified Call List\t\tPhone Number\tCategory\t" + category.Substring(0, category.Length - 2) + "\tPhone Number";
                                 Buffer(outUCL,temp_line);
 
-                                temp_line = "8573\t" + recDataElem + "outofTotUCL\tSTRING_PHN_LST_TBL_PATH_PHN_NUM_GUI\tCall List Configuration\tUnified Call List\t\tPhone Number\tNumber\t" + dn + "\tPhone Number"; 
+                                temp_line = "8573\t" + recDataElem + "outofTotUCL\tSTRING_PHN_LST_TBL_PATH_PHN_NUM_GUI\tCall List Configuration\tUnified Call List\t\tPhone Number\tNumber\t" + phoneNumber + "\tPhone Number"; 
                                 Buffer(outUCL,temp_line);
 
-                                temp_line = "PHNHL_CA\t1outofTotUCL\tNEW_MACK_FIELD\tCall List Configuration\tPhone Hot List\t\tPhone Hot List\tContact Alias\t" + UCL_Contact_Name_Constraint(dmy) + "\tPhone Hot List";
-                                if (!dmy.Contains("Default")) Buffer(outHotList,temp_line);
+                                temp_line = "PHNHL_CA\t1outofTotUCL\tNEW_MACK_FIELD\tCall List Configuration\tPhone Hot List\t\tPhone Hot List\tContact Alias\t" + UCL_Contact_Name_Constraint(phoneText) + "\tPhone Hot List";
+                                if (!phoneText.Contains("Default")) Buffer(outHotList,temp_line);
 
-                                temp_line = "PHNHL_CI\t1outofTotUCL\tNEW_MACK_FIELD\tCall List Configuration\tPhone Hot List\t\tPhone Hot List\tCall ID\t" + s + dn + "\tPhone Hot List";
-                                if (!dmy.Contains("Default")) Buffer(outHotList,temp_line);
+                                temp_line = "PHNHL_CI\t1outofTotUCL\tNEW_MACK_FIELD\tCall List Configuration\tPhone Hot List\t\tPhone Hot List\tCall ID\t" + category + phoneNumber + "\tPhone Hot List";
+                                if (!phoneText.Contains("Default")) Buffer(outHotList,temp_line);
                                 if (PhPersInfo[0].Length - 1 < recDataElem)
                                     Array.Resize(ref PhPersInfo[0], recDataElem + 1);
                                 PhPersInfo[0][recDataElem] = (Convert.ToInt16(PhPersInfo[0][recDataElem]) + 1).ToString();
@@ -290,7 +289,7 @@ namespace QuareTix
                             else
                             {
                                 StreamWriter error = new StreamWriter(Form1.myLogFilesLocation + "\\" + "LogTooManyPhones.txt", true);
-                                error.WriteLine(dn + " is a phone number that has not been transfered to MACK codeplug" + "\t The phone number was for  \"" + dmy + "\" in PAT codeplug !");
+                                error.WriteLine(phoneNumber + " is a phone number that has not been transfered to MACK codeplug" + "\t The phone number was for  \"" + phoneText + "\" in PAT codeplug !");
                                 error.Close();
                                 error.Dispose();
                             }
@@ -581,8 +580,7 @@ namespace QuareTix
         //Contact names are limited to alphanumerical characters and spaces
         private string UCL_Contact_Name_Constraint(string name)
         {
-            string lowerCase = name;
-            lowerCase = lowerCase.ToLower();
+            string lowerCase = name.ToLower();
             foreach (char c in lowerCase)
             {
                 if (!(c >= 'a' && c <= 'z') && !(c >= '0' && c <= '9') && c != ' ')
@@ -1091,7 +1089,7 @@ namespace QuareTix
         private string GetSysName(string type, int number)
         {
             int index1 = 1;
-            string sysName = null, temp = null;
+            string sysName = null;
             int index2 = 0;
             int count = 0;
             if (type.Contains("Trunking"))
@@ -1135,20 +1133,19 @@ namespace QuareTix
                 int skipCount = 0;
                 foreach (string item in Form1.myCSTbuffer)
                 {
-                    temp = item;
                     // The prefix comparison assumes every myCSTbuffer entry is at least as long as
                     // type. A shorter entry throws ArgumentOutOfRangeException.
-                    if (type == temp.Substring(0, type.Length) && index1 == number)
+                    if (type == item.Substring(0, type.Length) && index1 == number)
                     {
                         sysName = type + " CNV-" + index1;
                         break;
                     }
-                    else if (type == temp.Substring(0, type.Length) && number == index1 - skipCount)
+                    else if (type == item.Substring(0, type.Length) && number == index1 - skipCount)
                     {
                         sysName = type + " CNV-" + index1;
                         break;
                     }
-                    else if(type != temp.Substring(0, type.Length)) skipCount++;
+                    else if(type != item.Substring(0, type.Length)) skipCount++;
                     index1++;
                 }
             }
@@ -1187,8 +1184,7 @@ namespace QuareTix
                 }
             }
             outerCount = 0;
-            string[] vchkInfo = new string[1];
-            valueChkInfo = vchkInfo;
+            valueChkInfo = new string[1];
             int count = 0;
             foreach (StringBuilder[] outerElem in buffer)
             {
