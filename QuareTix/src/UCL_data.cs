@@ -225,21 +225,17 @@ namespace QuareTix
        {
            string myResult = null;
            Boolean start=false;
-            char list;
            if(myString.Length==1)
            {return myString;}
 
            foreach (char c in myString)
            {
-                list=c;
-               if(c=='0'&&start== true )
-                   list='0';
                 if(start== true)
-               myResult += list;
+               myResult += c;
                 if(c!='0'&&start==false)
                    {
                     start=true;
-                    myResult += list;
+                    myResult += c;
                 }
            }
             if (myResult == null && myString.Length > 0) myResult = "0"; //only zeros
@@ -281,17 +277,15 @@ namespace QuareTix
             InitilizeDup(dupMDC);
             InitilizeDup(dupTRK);
             InitilizeDup(dupTRK_II);
-            string myMerge_1 = null;
+            string personalityType = null;
             l = 0;
-            string myMerge_split;
             // Splits the per-personality call lists and system indexes by personality type. The
             // myPersInfo lists line up by position l.
             foreach (string c in myPersInfo[0])
             {
-                myMerge_split = c;
-                    if (l < myPersInfo[0].Length && myMerge_split != "None")
+                    if (l < myPersInfo[0].Length && c != "None")
                     {
-                        switch (myMerge_split)
+                        switch (c)
                         {
                             case "ASTRO":
                                 {
@@ -343,17 +337,11 @@ namespace QuareTix
             // unfilled slot.
             Array.Resize<string>(ref myMerge[6], myMerge[1].Length);
             Array.Resize<string>(ref myMerge[7], myMerge[1].Length);
-            int mySubUnitNO = 0;
-            foreach (string c in myPersInfo[0])
-            {
-                if (c != "ASTRO 25" && c != "II")
-                    mySubUnitNO++;
-             }
                 int call_ID=-1;
                 string mycallList = null;
-                int power = 0;
+                int copyNumber = 0;
                 // Drops the trailing unfilled slot from all eight columns.
-                for (int m = 0; m < 8; m++)
+                for (int m = 0; m < myMerge.Length; m++)
                 {
                     Array.Resize<string>(ref myMerge[m], myMerge[m].Length - 1);
                 }
@@ -364,38 +352,38 @@ namespace QuareTix
                     l = 0;
                     // Rows copied by DupRec end in " , n".
                     if (c.Contains(" , "))
-                        power = Convert.ToInt16(c.Substring(c.LastIndexOf(" , ") + 3));
-                    myMerge_1 = myMerge[1][k];
+                        copyNumber = Convert.ToInt16(c.Substring(c.LastIndexOf(" , ") + 3));
+                    personalityType = myMerge[1][k];
                     // Call list types are mapped to the personality protocol names, e.g.
                     // "Trunking" becomes "ASTRO 25".
-                    switch (myMerge_1)
+                    switch (personalityType)
                     {
                         case "Trunking":
                             {
-                                myMerge_1 = "ASTRO 25";
+                                personalityType = "ASTRO 25";
                                 break;
                             }
                         case "Type II Trunking":
                             {
-                                myMerge_1 = "II";
+                                personalityType = "II";
                                 break;
                             }
                     }
                     mycallList = c;
-                    if (power != 0)
+                    if (copyNumber != 0)
                     {
                         // A suffixed row is matched by the call list number before " , ".
                         mycallList = c.Substring(0, c.LastIndexOf(" , "));
                     }
-                    // Finds the (power+1)th personality of this type using this call list. For "2
-                    // , 1" that is the second personality using list 2.
+                    // Finds the (copyNumber+1)th personality of this type using this call list.
+                    // For "2 , 1" that is the second personality using list 2.
                     do
                     {
                         call_ID++;
-                        call_ID = Array.IndexOf(myPersInfo[0], myMerge_1, call_ID);
+                        call_ID = Array.IndexOf(myPersInfo[0], personalityType, call_ID);
                         if (call_ID >= 0 && myPersInfo[2][call_ID] == mycallList)
                             l++;
-                    } while (l < power + 1 && call_ID != -1);
+                    } while (l < copyNumber + 1 && call_ID != -1);
                     if (call_ID >= 0)
                     {
                         myMerge[6][k] = l.ToString();
@@ -437,7 +425,7 @@ namespace QuareTix
                 // Call list numbers must parse as Int16; "None", a personality without a call
                 // list, counts as number 0, which no call list has.
                 m = c == "None" ? 0 : Convert.ToInt16(c);
-                if (Convert.ToInt16(m) < ID.Length)
+                if (m < ID.Length)
                 {
                     if (ID[m] != sysInfo[i] && ID[m] != null)
                     {
@@ -478,9 +466,9 @@ namespace QuareTix
                 for (int j = 0; j <= times - 1; j++)
                 { 
                       if(i==5)
-                    myMerge[i][(Convert.ToInt16(myMerge[i].Length ) - 1)]= myMerge[i][line]+" , "+(j+1).ToString();
+                    myMerge[i][myMerge[i].Length - 1]= myMerge[i][line]+" , "+(j+1).ToString();
                 else
-                    myMerge[i][Convert.ToInt16(myMerge[i].Length - 1)] = myMerge[i][line];
+                    myMerge[i][myMerge[i].Length - 1] = myMerge[i][line];
                     Array.Resize<String>(ref myMerge[i], myMerge[i].Length + 1);
                 }
 
