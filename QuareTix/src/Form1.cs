@@ -118,7 +118,7 @@ namespace QuareTix
             DisplayValReport.ValidReport.Clear();
 
             string[][] matrix = new string[8][];
-            for (int i = 0; i < 8; i++) matrix[i] = new string[1];
+            for (int i = 0; i < matrix.Length; i++) matrix[i] = new string[1];
             UCL_data data = new UCL_data();
             foreach (string line in File.ReadAllLines(fullPath)) data.PopUCL(ref matrix, line);
             data.Merge(ref matrix);
