@@ -708,7 +708,7 @@ namespace QuareTix
         }
 
         //===============
-        private int CreateEmbRec(ref string[] myArray, string recset_name, int position, string EmbRecsetName, string EmbRecsetID, string EmbSectionID)
+        private int CreateEmbRec(ref string[] myArray, int position, string EmbRecsetName, string EmbRecsetID, string EmbSectionID)
         {
             Resize(ref myArray);
             Resize(ref myArray);
@@ -1285,7 +1285,7 @@ namespace QuareTix
                             else myNewNodesLocation = MakeNewSection(mySectionName, mySectionID, myRecordNumberName, false, myCurrentRecord);
                             if (flag)
                             {
-                                myNewNodesLocation = CreateEmbRec(ref myOutput, myNodeSName, myNewNodesLocation, myEmbRecsetName, myEmbRecsetID, myEmbSectionID);
+                                myNewNodesLocation = CreateEmbRec(ref myOutput, myNewNodesLocation, myEmbRecsetName, myEmbRecsetID, myEmbSectionID);
                                 myNewNodesLocation = CreateEmbNode(ref myOutput, myNewNodesLocation, myEmbRecsetName);
                                 myNewNodesLocation = CreateEmbSection(ref myOutput, myNewNodesLocation, myEmbRecsetName, myEmbSectionID);
                                 // Steps back one so CreateRecord's position+1 puts the field
@@ -1309,7 +1309,7 @@ namespace QuareTix
                                     else myNewNodesLocation = MakeNewSection(mySectionName, mySectionID, myRecordNumberName, false, myCurrentRecord);
                                     if (flag)
                                     {
-                                        myNewNodesLocation = CreateEmbRec(ref myOutput, myNodeSName, myNewNodesLocation, myEmbRecsetName, myEmbRecsetID, myEmbSectionID);
+                                        myNewNodesLocation = CreateEmbRec(ref myOutput, myNewNodesLocation, myEmbRecsetName, myEmbRecsetID, myEmbSectionID);
                                         myNewNodesLocation = CreateEmbNode(ref myOutput, myNewNodesLocation, myEmbRecsetName);
                                         myNewNodesLocation = CreateEmbSection(ref myOutput, myNewNodesLocation, myEmbRecsetName, myEmbSectionID);
                                         myNewNodesLocation -= 1;
@@ -1327,7 +1327,7 @@ namespace QuareTix
                                     if (flag)
                                     {
                                         myNewNodesLocation = MakeNewSection(mySectionName, mySectionID, myRecordNumberName, flag, myCurrentRecord);
-                                        myNewNodesLocation = CreateEmbRec(ref myOutput, myNodeSName, myNewNodesLocation, myEmbRecsetName, myEmbRecsetID, myEmbSectionID);
+                                        myNewNodesLocation = CreateEmbRec(ref myOutput, myNewNodesLocation, myEmbRecsetName, myEmbRecsetID, myEmbSectionID);
                                         myNewNodesLocation = CreateEmbNode(ref myOutput, myNewNodesLocation, myEmbRecsetName);
                                         myNewNodesLocation = CreateEmbSection(ref myOutput, myNewNodesLocation, myEmbRecsetName, myEmbSectionID);
                                         myNewNodesLocation -= 1;
